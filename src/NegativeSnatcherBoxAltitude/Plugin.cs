@@ -1,20 +1,11 @@
 using BepInEx;
 using BepInEx.Unity.IL2CPP;
-using AK;
-using CellMenu;
 using GTFO.API;
-using Player;
-using SNetwork;
 using UnityEngine;
 using GameData;
 using LevelGeneration;
 using HarmonyLib;
 using BepInEx.Logging;
-using AIGraph;
-using Weapons;
-using BepInEx.Unity.IL2CPP.Utils.Collections;
-using Enemies;
-using Il2CppInterop.Runtime.InteropTypes.Arrays;
 
 namespace NegativeSnatcherBoxAltitude;
 

@@ -8,7 +8,6 @@ using System;
 using LevelGeneration;
 using HarmonyLib;
 using ChainedPuzzles;
-using AK;
 using UnityEngine;
 
 namespace SustainScanPentagonFix
