@@ -91,5 +91,11 @@ public class PluginTests
         }
         Assert.Equal(new[] { true, true }, ManagersSetup(76561199239663214, false));
         Assert.Equal(new[] { true, false }, ManagersSetup(1, true));
+
+        // Default config: all three handlers, the account matching the first one keeps its unlock.
+        EventAPI.OnManagersSetup = null;
+        File.Delete(Path.Combine("BepInEx", "config", "com.elrelix.rennolor.cfg"));
+        Chainloader.LoadPlugins(typeof(Weapons.Weapons).Assembly);
+        Assert.Equal(new[] { true, true }, ManagersSetup(76561199245163649, false));
     }
 }

@@ -14,6 +14,8 @@ public class Weapons : BasePlugin
     private ConfigEntry<bool> PurrsonaSpear;
     private ConfigEntry<bool> ZevKatana;
     private ConfigEntry<bool> ElrelixDevGun;
+    // The account an earlier handler unlocked 9129 for, so a later handler whose ID does not match keeps it.
+    private static ulong? UnlockedFor;
     public override void Load()
     {
         // All three entries default to true, so each handler subscribes unless turned off in the
@@ -43,13 +45,13 @@ public class Weapons : BasePlugin
         // Only the local Steam account is checked, so only this client's gear data blocks change.
         if (SteamManager.LocalPlayerID == 76561199245163649)
         {
+            UnlockedFor = SteamManager.LocalPlayerID;
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9129).internalEnabled = true;
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9128).internalEnabled = true;
         }
-        else
+        else if (UnlockedFor != SteamManager.LocalPlayerID)
         { 
-            // Block 9128 is never disabled here. With several toggles on, a later handler whose ID
-            // does not match sets 9129 back to false after an earlier match.
+            // Block 9128 is never disabled here.
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9129).internalEnabled = false;
         }
     }
@@ -57,10 +59,11 @@ public class Weapons : BasePlugin
     {
         if (SteamManager.LocalPlayerID == 76561199103241805)
         {
+            UnlockedFor = SteamManager.LocalPlayerID;
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9129).internalEnabled = true;
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9128).internalEnabled = true;
         }
-        else
+        else if (UnlockedFor != SteamManager.LocalPlayerID)
         {
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9129).internalEnabled = false;
         }
@@ -69,10 +72,11 @@ public class Weapons : BasePlugin
     {
         if (SteamManager.LocalPlayerID == 76561199239663214)
         {
+            UnlockedFor = SteamManager.LocalPlayerID;
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9129).internalEnabled = true;
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9128).internalEnabled = true;
         }
-        else
+        else if (UnlockedFor != SteamManager.LocalPlayerID)
         {
             GameDataBlockBase<PlayerOfflineGearDataBlock>.GetBlock(9129).internalEnabled = false;
         }
