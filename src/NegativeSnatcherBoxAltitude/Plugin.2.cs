@@ -32,11 +32,7 @@ namespace NegativeSnatcherBoxAltitude
 				// Only arena dimensions are moved; every other dimension keeps its given position.
 				if (arenaDimension)
 				{
-                    ManualLogSource l = Plugin.L;
-                    if (l != null)
-                    {
-                        l.LogInfo($"Snatcher Box Found At {(int)dimensionIndex}");
-                    }
+                    L?.LogInfo($"Snatcher Box Found At {(int)dimensionIndex}");
 
 					// An arena dimension other than 17 to 20 is placed at height 0.
 					float y = 0f;

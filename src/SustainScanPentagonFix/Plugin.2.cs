@@ -20,7 +20,7 @@ namespace SustainScanPentagonFix
 
         public static void SustainScanFix()
         {
-            int num = 0;
+            int fixcount = 0;
             // Passing true includes inactive objects, so scans not yet shown are also covered.
             foreach (CP_Bioscan_Graphics cp_Bioscan_Graphics in Builder.CurrentFloor.GetComponentsInChildren<CP_Bioscan_Graphics>(true))
             {
@@ -28,10 +28,9 @@ namespace SustainScanPentagonFix
                 {
                     // Matching is by lowercase substring, so any child name holding "zone" with a
                     // material name holding "pentagon" qualifies.
-                    bool flag = transform.name.ToLower().Contains("zone") && transform.GetComponent<MeshRenderer>() != null && transform.GetComponent<MeshRenderer>().material.name.ToLower().Contains("pentagon");
-                    if (flag)
+                    if (transform.name.ToLower().Contains("zone") && transform.GetComponent<MeshRenderer>() != null && transform.GetComponent<MeshRenderer>().material.name.ToLower().Contains("pentagon"))
                     {
-                        num++;
+                        fixcount++;
                         // Reading material gives this renderer its own copy, so the white mask
                         // applies to this scan only and shows it fully.
                         transform.GetComponent<MeshRenderer>().material.SetTexture("_Mask", Texture2D.whiteTexture);
